@@ -30,8 +30,9 @@ public class Game : MScene{
 	
 	public static void screenShoote()
 	{
-        Debug.Log(Application.persistentDataPath + "/screen" + UnityEngine.Random.Range(0, 11111).ToString() + ".png");
-        Application.CaptureScreenshot(Application.persistentDataPath + "/screen" + UnityEngine.Random.Range(0, 11111).ToString() + ".png");
+        string path = Application.persistentDataPath + "/screen" + UnityEngine.Random.Range(0, 11111).ToString() + ".png";
+        Debug.Log(path);
+        Application.CaptureScreenshot(path);
 	}
 	
 	
@@ -81,6 +82,7 @@ public class Game : MScene{
 	public  void Complete(bool complete, int stars)
 	{
 		Debug.Log("complete");
+		flagComplete = true;
 		
 		// Any exception from the ad lookup is discarded, so the finish panel and saving below
 		// still run.
@@ -113,8 +115,8 @@ public class Game : MScene{
 		{
 			MApplication.instance.profile.setStars(MApplication.instance.currentLevel, stars);
 			// profile.levels only ever grows here, so replaying a lower level keeps progress.
-			if(MApplication.instance.currentLevel + 1 > MApplication.instance.profile.levels)
-				MApplication.instance.profile.levels = MApplication.instance.currentLevel + 1;
+			if(MApplication.instance.currentLevel + 2 > MApplication.instance.profile.levels)
+				MApplication.instance.profile.levels = MApplication.instance.currentLevel + 2;
 		}
 	}
 	protected override void OnUpdate()
