@@ -29,6 +29,7 @@ public static class Program {
 			case "hit": target?.SendMessage("OnTriggerEnter", new GameObject("Shot").AddComponent<Collider>()); break;
 			case "wait": float.TryParse(arg, out seconds); break;
 			case "resize": Screen.width = int.Parse(arg); Screen.height = n; break;
+			case "screenshot": Game.screenShoote(); break;
 		}
 		for (int i = 0; i < Math.Max(1, seconds * 20); i++) {
 			PlayerLoop.Frame(0.05f);
@@ -36,7 +37,7 @@ public static class Program {
 		}
 	}
 
-	// Builds the scene that a script loaded; the next frame starts it.
+	// Builds a scene that a script loaded; the next frame starts it.
 	static bool Build() {
 		if (Application.loadedLevelName is not string name) return false;
 		(scene, Application.loadedLevelName) = (name, null);

@@ -89,7 +89,7 @@ public class GameTests {
 		Assert.Equal("x7", Text("Coins").text);
 		Do("click BackBtn");
 		Assert.Equal("Levels", Program.scene);
-		Game.screenShoote();
+		Do("screenshot");
 		Assert.True(File.Exists(log.ToString().Split('\n').Last(l => l.EndsWith(".png"))));
 	}
 }
