@@ -104,7 +104,7 @@ public class Levels : MScene {
 				GameObject obj = btns[i*cols + j];
 				MButton btn = obj.GetComponent(typeof(MButton)) as MButton;
 				btn.x = MApplication.instance.worldViewArea.x + cellW*(j + 0.5f);
-				btn.y = MApplication.instance.worldViewArea.yMax - padding - cellH*(i + 0.5f);
+				btn.y = MApplication.instance.worldViewArea.yMax - padding - cellH*(i + 0.5f) + 0.1f;
 			}
 		}
 		
