@@ -14,7 +14,7 @@ public class ufo_control : MonoBehaviour {
 	public GameObject bulletBall;
 	public tk2dTextMesh scoreText;
 	int score;
-	int scoreThreushold;
+	int scoreThreshold;
 
 	// Use this for initialization
 	void Start () {
@@ -22,7 +22,7 @@ public class ufo_control : MonoBehaviour {
 		// Hit points grow by three per level, e.g. level 0 gives 3 and level 2 gives 9; the
 		// threshold copies this so the display reads full exactly when HP reaches zero.
 		ufoHP = MApplication.instance.currentLevel*3+3;
-		scoreThreushold = ufoHP;
+		scoreThreshold = ufoHP;
 		minSpeed = speed / 2.0f;
 		StartCoroutine(Fire());
 
@@ -77,6 +77,6 @@ public class ufo_control : MonoBehaviour {
 	}
 
 	public void UpdateScore(){
-		scoreText.text = "Ufo hits:"+score+"/"+scoreThreushold;
+		scoreText.text = "Ufo hits:"+score+"/"+scoreThreshold;
 	}
 }
