@@ -41,7 +41,7 @@ public class Levels : MScene {
 				float x = MApplication.instance.worldViewArea.x + cellW*(j + 0.5f);
 				float y = MApplication.instance.worldViewArea.yMax - padding - cellH*(i + 0.5f) + 0.1f;
 				GameObject obj = Instantiate(tile, new Vector3(x, y, 0), Quaternion.identity) as GameObject;
-				MLevelButton btn = obj.GetComponent(typeof(MLevelButton)) as MLevelButton;
+				MLevelButton btn = obj.GetComponent<MLevelButton>();
 				btn.scaleX*=GameObject.Find("Back").GetComponent<MSprite>().scaleX*0.8f;
 				btn.scaleY*=GameObject.Find("Back").GetComponent<MSprite>().scaleY*0.8f;
 				int stars = MApplication.instance.profile.getStars(i*cols + j);
@@ -69,7 +69,7 @@ public class Levels : MScene {
 					btn.enable = false;
 				}
 				
-				tk2dTextMesh text = obj.GetComponentInChildren(typeof(tk2dTextMesh)) as tk2dTextMesh;
+				tk2dTextMesh text = obj.GetComponentInChildren<tk2dTextMesh>();
 				text.text = (i*cols + j + 1).ToString();
 				
 				
@@ -102,7 +102,7 @@ public class Levels : MScene {
 			{
 				// Needs btns to hold all raws*cols tiles in the order showBtns added them.
 				GameObject obj = btns[i*cols + j];
-				MButton btn = obj.GetComponent(typeof(MButton)) as MButton;
+				MButton btn = obj.GetComponent<MButton>();
 				btn.x = MApplication.instance.worldViewArea.x + cellW*(j + 0.5f);
 				btn.y = MApplication.instance.worldViewArea.yMax - padding - cellH*(i + 0.5f) + 0.1f;
 			}
