@@ -72,7 +72,7 @@ public class ufo_control : MonoBehaviour {
 		while(true){
 			// The first shot comes 2.5 seconds after Start.
 			yield return new WaitForSeconds(2.5f);
-			Instantiate (bulletBall, new Vector3 (this.transform.position.x, transform.position.y, transform.position.z), bulletBall.transform.rotation);
+			Instantiate (bulletBall, transform.position, bulletBall.transform.rotation);
 		}
 	}
 
